@@ -153,7 +153,7 @@ public sealed partial class TrialManager
 		//
 		// Get Demo Key Values, this time into an array
 		//
-		char[] sChar = { ';' };
+		char[] sChar = { '|' };
 		string[] arrayDemoKeyValue = demoKeyValue.Split(sChar);
 		if ((_licenseKey == arrayDemoKeyValue[3]))
 		{
