@@ -81,9 +81,7 @@ public sealed class FileEncryptor
 
         PasswordDeriveBytes _myKeyGenerator = new PasswordDeriveBytes(Password, _salt);
 
-        int index = _infileName.LastIndexOf('\\');
-
-        _targetdir = Path.Combine(_targetdir, _infileName.Substring(index + 1, _infileName.Length - index - 1) + ".pfe");
+        _targetdir = Path.Combine(_targetdir, Path.GetFileName(_infileName) + ".pfe");
 
         FileStream _myInFileStream = new FileStream(_infileName, FileMode.Open, FileAccess.Read);
         FileStream _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
@@ -151,9 +149,7 @@ public sealed class FileEncryptor
         PasswordDeriveBytes _myKeyGenerator = new PasswordDeriveBytes(_Password, _salt);
         FileStream _myInFileStream = new FileStream(_infileName, FileMode.Open, FileAccess.Read);
 
-        int index = _infileName.LastIndexOf('\\');
-
-        _targetdir = Path.Combine(_targetdir, _infileName.Substring(index + 1, _infileName.Length - index - 1).Replace(".pfe", string.Empty));
+        _targetdir = Path.Combine(_targetdir, Path.GetFileName(_infileName).Replace(".pfe", string.Empty));
         FileStream _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
 
         try

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class FileEncryptorTests : IDisposable
+{
+    readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+    readonly byte[] original = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17 };
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    string Original()
+    {
+        string file = Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "in")).FullName, "photo.jpg");
+        File.WriteAllBytes(file, original);
+        return file;
+    }
+
+    [Fact]
+    public void EncryptIntoOtherFolderThenDecryptGivesBytesBack()
+    {
+        string file = Original();
+        string target = Directory.CreateDirectory(Path.Combine(folder, "out")).FullName;
+
+        Assert.True(FileEncryptor.EncryptFile(file, target, "geheim", false));
+        string encrypted = Path.Combine(target, "photo.jpg.pfe");
+        Assert.NotEqual(original, File.ReadAllBytes(encrypted));
+        Assert.False(File.Exists(file + ".pfe"));
+
+        File.Delete(file);
+        Assert.True(FileEncryptor.DecryptFile(encrypted, Path.GetDirectoryName(file), "geheim", false));
+        Assert.Equal(original, File.ReadAllBytes(file));
+    }
+
+    [Fact]
+    public void WrongPasswordFailsAndLeavesNoOutput()
+    {
+        string file = Original();
+        FileEncryptor.EncryptFile(file, folder, "geheim", false);
+        File.Delete(file);
+
+        Assert.False(FileEncryptor.DecryptFile(Path.Combine(folder, "photo.jpg.pfe"), Path.GetDirectoryName(file), "falsch", false));
+        Assert.False(File.Exists(file));
+    }
+
+    [Fact]
+    public void DeleteOriginalRemovesReadOnlyFile()
+    {
+        string file = Original();
+        File.SetAttributes(file, FileAttributes.ReadOnly);
+
+        Assert.True(FileEncryptor.EncryptFile(file, folder, "geheim", true));
+        Assert.False(File.Exists(file));
+        Assert.True(File.Exists(Path.Combine(folder, "photo.jpg.pfe")));
+    }
+
+    [Fact]
+    public void EncryptBytesThenDecryptBytesGivesBytesBack()
+    {
+        byte[] encrypted = FileEncryptor.EncryptBytes(original, "geheim");
+        Assert.NotEqual(original, encrypted);
+        Assert.Equal(original, FileEncryptor.DecryptBytes(encrypted, "geheim"));
+    }
+}
