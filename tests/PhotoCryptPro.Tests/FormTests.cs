@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class FormTests
+{
+    [Fact]
+    public void PasswordPromptRefusesBlankAndTrimsPassword()
+    {
+        PasswordPromptForm prompt = new PasswordPromptForm();
+        string error = null;
+        bool stillOpen = false;
+        string passwordAfterBlank = "unset";
+        DialogResult result = DialogResult.None;
+
+        Dialogs.Drive(() => result = prompt.ShowDialog(), form =>
+        {
+            TextBox box = Dialogs.Find<TextBox>(form);
+            box.Text = "   ";
+            ((Button)form.AcceptButton).PerformClick();
+            Application.DoEvents();
+            error = Dialogs.Field<ErrorProvider>(form, "errorProvider").GetError(box);
+            stillOpen = form.Visible;
+            passwordAfterBlank = prompt.Password;
+            box.Text = "  pw  ";
+            ((Button)form.AcceptButton).PerformClick();
+        });
+
+        Assert.False(string.IsNullOrEmpty(error));
+        Assert.True(stillOpen);
+        Assert.Null(passwordAfterBlank);
+        Assert.Equal(DialogResult.OK, result);
+        Assert.Equal("pw", prompt.Password);
+    }
+
+    [Fact]
+    public void AboutDialogShowsBothVersions()
+    {
+        AboutDialog dialog = new AboutDialog(new Version(1, 2, 3, 4), new Version(2, 0, 1, 0));
+        string[] texts = dialog.Controls.OfType<Label>().Select(l => l.Text).ToArray();
+        Assert.Contains("1.2.3.4", texts);
+        Assert.Contains("2.0.1.0", texts);
+    }
+}
