@@ -53,7 +53,6 @@ public sealed class ActivationForm : Form
             errorProvider.SetError(pinEntryControl, "Der Aktivierungscode ist ungültig.");
             return;
         }
-        errorProvider.SetError(pinEntryControl, string.Empty);
         DialogResult = DialogResult.OK;
     }
 
