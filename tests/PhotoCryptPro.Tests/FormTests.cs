@@ -38,8 +38,18 @@ public class FormTests
     public void AboutDialogShowsBothVersions()
     {
         AboutDialog dialog = new AboutDialog(new Version(1, 2, 3, 4), new Version(2, 0, 1, 0));
-        string[] texts = dialog.Controls.OfType<Label>().Select(l => l.Text).ToArray();
-        Assert.Contains("1.2.3.4", texts);
-        Assert.Contains("2.0.1.0", texts);
+        dialog.Show();
+        Application.DoEvents();
+        Label[] labels = dialog.Controls.OfType<Label>().ToArray();
+        Label current = labels.Single(l => l.Text == "1.2.3.4");
+        Label found = labels.Single(l => l.Text == "2.0.1.0");
+        Button[] buttons = dialog.Controls.OfType<Button>().OrderBy(b => b.Left).ToArray();
+        foreach (Label version in new[] { current, found })
+        {
+            Label caption = labels.Single(l => l != version && l.Top == version.Top);
+            Assert.True(caption.Right <= version.Left, caption.Text + " reaches " + caption.Right);
+        }
+        Assert.True(buttons[0].Right <= buttons[1].Left, buttons[0].Text + " reaches " + buttons[0].Right);
+        dialog.Close();
     }
 }
