@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using System.Security.Principal;
@@ -13,12 +14,43 @@ public sealed class FileEncryptor
 {
     #region AES
 
+    // Fester Salt der Daten ohne Kennung: sie werden nur noch entschlüsselt
     private static byte[] _salt = Encoding.ASCII.GetBytes("o6806642kbM7c5");
+
+    // Kennung der Daten mit eigenem Salt: Kennung, Salt (16 Bytes), IV (16 Bytes), verschlüsselte Daten
+    private const string _mark = "PFE2";
+    private const int _iterations = 100000;
+
+    private static byte[] NewHeader(string _Password, out byte[] _Key, out byte[] _IV)
+    {
+        var _keyGenerator = new Rfc2898DeriveBytes(_Password, 16, _iterations);
+        _Key = _keyGenerator.GetBytes(32);
+        _IV = new byte[16];
+        RandomNumberGenerator.Create().GetBytes(_IV);
+        return Encoding.ASCII.GetBytes(_mark).Concat(_keyGenerator.Salt).Concat(_IV).ToArray();
+    }
+
+    // Liest Salt und IV hinter der Kennung und gibt die Länge des Kopfes zurück;
+    // ohne Kennung kommen Schlüssel und IV wie früher aus Passwort und festem Salt.
+    private static int ReadHeader(byte[] _header, int _length, string _Password, out byte[] _Key, out byte[] _IV)
+    {
+        if (_length >= 36 && Encoding.ASCII.GetString(_header, 0, 4) == _mark)
+        {
+            _Key = new Rfc2898DeriveBytes(_Password, _header.Skip(4).Take(16).ToArray(), _iterations).GetBytes(32);
+            _IV = _header.Skip(20).Take(16).ToArray();
+            return 36;
+        }
+        var _keyGenerator = new PasswordDeriveBytes(_Password, _salt);
+        _Key = _keyGenerator.GetBytes(32);
+        _IV = _keyGenerator.GetBytes(16);
+        return 0;
+    }
 
     public static byte[] DecryptBytes(byte[] _inputBytes, string _Password)
     {
-        var _keyGenerator = new PasswordDeriveBytes(_Password, _salt);
-        return Decrypt(_inputBytes, _keyGenerator.GetBytes(32), _keyGenerator.GetBytes(16));
+        byte[] _Key, _IV;
+        int _start = ReadHeader(_inputBytes, _inputBytes.Length, _Password, out _Key, out _IV);
+        return Decrypt(_inputBytes.Skip(_start).ToArray(), _Key, _IV);
     }
 
     /// <summary>
@@ -29,8 +61,9 @@ public sealed class FileEncryptor
     /// </summary>
     public static byte[] EncryptBytes(byte[] _inputBytes, string _Password)
     {
-        var _keyGenerator = new PasswordDeriveBytes(_Password, _salt);
-        return Encrypt(_inputBytes, _keyGenerator.GetBytes(32), _keyGenerator.GetBytes(16));
+        byte[] _Key, _IV;
+        byte[] _header = NewHeader(_Password, out _Key, out _IV);
+        return _header.Concat(Encrypt(_inputBytes, _Key, _IV)).ToArray();
     }
 
     private static byte[] Encrypt(byte[] _inputBytes, byte[] _Key, byte[] _IV)
@@ -79,16 +112,27 @@ public sealed class FileEncryptor
     {
         bool result = true;
 
-        PasswordDeriveBytes _myKeyGenerator = new PasswordDeriveBytes(Password, _salt);
+        byte[] _myKey, _myIV;
+        byte[] _myHeader = NewHeader(Password, out _myKey, out _myIV);
 
         _targetdir = Path.Combine(_targetdir, Path.GetFileName(_infileName) + ".pfe");
 
         FileStream _myInFileStream = new FileStream(_infileName, FileMode.Open, FileAccess.Read);
-        FileStream _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
+        FileStream _myOutFileStream;
+        try
+        {
+            _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
+        }
+        catch
+        {
+            _myInFileStream.Close();
+            throw;
+        }
 
         try
         {
             _myOutFileStream.SetLength(0);
+            _myOutFileStream.Write(_myHeader, 0, _myHeader.Length);
 
             //_myBuffer (temporary place for the characters to encrypt)
             byte[] _myBuffer = new byte[4097];
@@ -97,7 +141,7 @@ public sealed class FileEncryptor
             RijndaelManaged _myRijndael = new RijndaelManaged();
 
             CryptoStream _myEncryptStream = new CryptoStream(_myOutFileStream,
-                                                             _myRijndael.CreateEncryptor(_myKeyGenerator.GetBytes(32), _myKeyGenerator.GetBytes(16)),
+                                                             _myRijndael.CreateEncryptor(_myKey, _myIV),
                                                              CryptoStreamMode.Write);
 
             while (_myBytesProcessed < _myFileLength)
@@ -146,11 +190,20 @@ public sealed class FileEncryptor
     {
         bool result = true;
 
-        PasswordDeriveBytes _myKeyGenerator = new PasswordDeriveBytes(_Password, _salt);
+        byte[] _myKey, _myIV;
         FileStream _myInFileStream = new FileStream(_infileName, FileMode.Open, FileAccess.Read);
 
         _targetdir = Path.Combine(_targetdir, Path.GetFileName(_infileName).Replace(".pfe", string.Empty));
-        FileStream _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
+        FileStream _myOutFileStream;
+        try
+        {
+            _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
+        }
+        catch
+        {
+            _myInFileStream.Close();
+            throw;
+        }
 
         try
         {
@@ -158,13 +211,14 @@ public sealed class FileEncryptor
 
             //_myBuffer (temporary place for the characters to decrypt)
             byte[] _myBuffer = new byte[4097];
-            long _myBytesProcessed = 0;
+            _myInFileStream.Position = ReadHeader(_myBuffer, _myInFileStream.Read(_myBuffer, 0, 36), _Password, out _myKey, out _myIV);
+            long _myBytesProcessed = _myInFileStream.Position;
             long _myFileLength = _myInFileStream.Length;
 
             RijndaelManaged _myRijndael = new RijndaelManaged();
 
             CryptoStream _myDecryptStream = new CryptoStream(_myOutFileStream,
-                                                             _myRijndael.CreateDecryptor(_myKeyGenerator.GetBytes(32), _myKeyGenerator.GetBytes(16)),
+                                                             _myRijndael.CreateDecryptor(_myKey, _myIV),
                                                              CryptoStreamMode.Write);
 
             while (_myBytesProcessed < _myFileLength)
