@@ -59,6 +59,7 @@ internal sealed class ImpersonationHelper
             {
                 int error = Marshal.GetLastWin32Error();
                 CloseHandle(tokenHandle);
+                tokenHandle = IntPtr.Zero;
                 retVal = retVal + "DuplicateToken failed with error code : " + error + "\r\n";
                 return null;
             }
