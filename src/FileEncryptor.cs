@@ -156,6 +156,7 @@ public sealed class FileEncryptor
             _myEncryptStream.FlushFinalBlock();
             _myEncryptStream.Close();
 
+            _myInFileStream.Close();
             if (del_orig == true) //Ursprungsdatei löschen
             {
                 FileInfo _fileInfo = new FileInfo(_infileName);
@@ -194,10 +195,12 @@ public sealed class FileEncryptor
         FileStream _myInFileStream = new FileStream(_infileName, FileMode.Open, FileAccess.Read);
 
         _targetdir = Path.Combine(_targetdir, Path.GetFileName(_infileName).Replace(".pfe", string.Empty));
+        // erst nach dem Entschlüsseln ersetzt die Datei eine vorhandene
+        string _partFile = _targetdir + ".part";
         FileStream _myOutFileStream;
         try
         {
-            _myOutFileStream = new FileStream(_targetdir, FileMode.OpenOrCreate, FileAccess.Write);
+            _myOutFileStream = new FileStream(_partFile, FileMode.OpenOrCreate, FileAccess.Write);
         }
         catch
         {
@@ -232,7 +235,7 @@ public sealed class FileEncryptor
             _myDecryptStream.FlushFinalBlock();
             _myDecryptStream.Dispose();
 
-
+            _myInFileStream.Close();
             if (del_orig == true)
             {
                 FileInfo _fileInfo = new FileInfo(_infileName);
@@ -259,8 +262,14 @@ public sealed class FileEncryptor
         _myOutFileStream.Dispose();
 
         if (result == false)
-            if (File.Exists(_targetdir))
-                File.Delete(_targetdir);//remove corrupt file ;-)
+            if (File.Exists(_partFile))
+                File.Delete(_partFile);//remove corrupt file ;-)
+
+        if (result == true)
+        {
+            File.Delete(_targetdir);
+            File.Move(_partFile, _targetdir);
+        }
 
         return result;
     }

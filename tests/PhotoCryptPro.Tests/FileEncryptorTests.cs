@@ -44,10 +44,12 @@ public class FileEncryptorTests : IDisposable
     {
         string file = Original();
         File.WriteAllBytes(Path.Combine(folder, "photo.jpg.pfe"), unsalted);
-        File.Delete(file);
 
         Assert.False(FileEncryptor.DecryptFile(Path.Combine(folder, "photo.jpg.pfe"), Path.GetDirectoryName(file), "falsch", false));
-        Assert.False(File.Exists(file));
+        Assert.Equal(original, File.ReadAllBytes(file));
+        File.Delete(file);
+        Assert.False(FileEncryptor.DecryptFile(Path.Combine(folder, "photo.jpg.pfe"), Path.GetDirectoryName(file), "falsch", false));
+        Assert.Equal(new[] { Path.Combine(folder, "photo.jpg.pfe") }, Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
         Assert.True(FileEncryptor.DecryptFile(Path.Combine(folder, "photo.jpg.pfe"), Path.GetDirectoryName(file), "geheim", false));
         Assert.Equal(original, File.ReadAllBytes(file));
     }
